@@ -88,9 +88,7 @@ public class FinshingLine : MonoBehaviour
             seconds = System.Convert.ToSingle(PlayerPrefs.GetInt("Seconds"));
             minutes = System.Convert.ToSingle(PlayerPrefs.GetInt("Minutes"));
 
-            // Runs over a minute are converted to total seconds, for example 1:20 becomes 80. Only
-            // totals above 70 set a reward here, so a total of 60 to 70 keeps the field's previous
-            // value, which starts at 0.
+            // Runs over a minute are converted to total seconds, for example 1:20 becomes 80.
             if (minutes > 0)
             {
                 minutes = minutes * 60;
@@ -98,7 +96,7 @@ public class FinshingLine : MonoBehaviour
 
                 // Checks run in rising order and later ones overwrite earlier ones: 80 seconds
                 // pays 176, and 100 seconds pays 139.
-                if (seconds > (10 * 7))
+                if (seconds >= (10 * 6))
                 {
                     reward_division = 17.6f;
                     reward_division = reward_division * 10;
@@ -112,9 +110,9 @@ public class FinshingLine : MonoBehaviour
             else
             {
 
-                // Under a minute the reward falls as time grows: under 15 pays 1120, 40 pays 591,
-                // and 59 pays 235. Exactly 15 matches no branch.
-                if (seconds < 15)
+                // Under a minute the reward falls as time grows: up to 15 pays 1120, 40 pays 591,
+                // and 59 pays 235.
+                if (seconds <= 15)
                 {
                     reward_division = 112f;
                     reward_division = reward_division * 10;

@@ -79,6 +79,7 @@ public class Level1handler : MonoBehaviour {
     public void PausePanel_MainMenuButton()
     {
         LoadingScreen.loadingVariable = 0;
+        PlayerPrefs.SetInt("LoadingScreen", 1);
         SceneManager.LoadScene("LoadingScene");
     }
     public void PausePanel_RestartButton()
@@ -107,6 +108,7 @@ public class Level1handler : MonoBehaviour {
     public void WinningCanvas_MainMenuButton()
     {
         LoadingScreen.loadingVariable = 0;
+        PlayerPrefs.SetInt("LoadingScreen", 1);
         SceneManager.LoadScene("LoadingScene");
     }
 

@@ -178,8 +178,8 @@ public class LevelHandler : MonoBehaviour
     public void WinningCanvas_MainMenuButton()
     {
         admob.Admob.Instance().removeBanner("defaultBanner");
-        // Sets a PlayerPrefs flag here, whereas the other main-menu paths set
-        // LoadingScreen.loadingVariable instead.
+        LoadingScreen.loadingVariable = 0;
+        // The flag sends the loading screen on to the main menu rather than into the level.
         PlayerPrefs.SetInt("LoadingScreen", 1);
         SceneManager.LoadScene("LoadingScene");
     }
