@@ -221,13 +221,14 @@ public class GameTests
         Scene level = Level<LevelHandler>(6, 1);
         dynamic handler = Handler(level);
         RCCCarControllerV2 car = level.Get<RCCCarControllerV2>("Car1");
+        (bool, bool, bool, bool) Mode() { return (car.steeringWheelControl, car.useAccelerometerForSteer, level.Find("LeftButton").activeSelf, level.Find("RightButton").activeSelf); }
         handler.Steering_Switching();
-        Assert.Equal((true, false, false, false), (car.steeringWheelControl, car.useAccelerometerForSteer, level.Find("LeftButton").activeSelf, level.Find("RightButton").activeSelf));
+        Assert.Equal((true, false, false, false), Mode());
         handler.Accelerometer_Switching();
-        Assert.Equal((false, true, false, false), (car.steeringWheelControl, car.useAccelerometerForSteer, level.Find("LeftButton").activeSelf, level.Find("RightButton").activeSelf));
+        Assert.Equal((false, true, false, false), Mode());
         Assert.Equal(new Vector3(-745, -15, 0), level.Find("BrakeButton").transform.position);
         handler.Buttons_Switching();
-        Assert.Equal((false, false, true, true), (car.steeringWheelControl, car.useAccelerometerForSteer, level.Find("LeftButton").activeSelf, level.Find("RightButton").activeSelf));
+        Assert.Equal((false, false, true, true), Mode());
     }
 
     [Fact]
