@@ -21,7 +21,7 @@ public class FinshingLine : MonoBehaviour
     public float minutes;
     float reward_division;
     /// <summary>
-    /// Stays true until an ad has been shown, so each trigger entry tries again until one appears.
+    /// Stays true until an ad has been shown, so each entry of the player tries again until one appears.
     /// </summary>
     bool onceAd;
     
@@ -35,7 +35,7 @@ public class FinshingLine : MonoBehaviour
     public void OnTriggerEnter(Collider col)
     {
 
-        if (this.gameObject.tag == "FinishingLine")
+        if (this.gameObject.tag == "FinishingLine" && col.tag == "Player" && !winPanel.activeSelf)
         {
             int levelNumber = PlayerPrefs.GetInt("LevelNumber");
             // Finishing level N sets the unlock flag for level N+1, covering levels 1 to 10; other
@@ -178,8 +178,8 @@ public class FinshingLine : MonoBehaviour
 
         }
         // Ad networks are tried in a fixed order and the first ready one is shown. StartApp is the
-        // fallback, so the flag is always cleared on the first call.
-        if(onceAd)
+        // fallback, so the flag is always cleared on the player's first entry.
+        if(onceAd && col.tag == "Player")
         {
             if(UnityEngine.Advertisements.Advertisement.IsReady())
             {

@@ -239,6 +239,9 @@ public class GameTests
         PlayerPrefs.SetInt("Seconds", 40);
         PlayerPrefs.SetInt("Earnings", 100);
         Scene level = Level<LevelHandler>(6, 0);
+        level.Find("FinishingLine").SendMessage("OnTriggerEnter", NotPlayer());
+        Assert.False(level.Find("WinningCanvas").activeSelf);
+        Assert.Empty(Stubs.Ads.shown);
         level.Find("FinishingLine").SendMessage("OnTriggerEnter", Player(level));
         FinshingLine line = level.Get<FinshingLine>("FinishingLine");
         Assert.Equal(1, PlayerPrefs.GetInt("Level4"));
@@ -248,6 +251,7 @@ public class GameTests
         Assert.Equal(691, PlayerPrefs.GetInt("Earnings"));
         Assert.Single(Stubs.Ads.shown);
         level.Find("FinishingLine").SendMessage("OnTriggerEnter", Player(level));
+        Assert.Equal(691, PlayerPrefs.GetInt("Earnings"));
         Assert.Single(Stubs.Ads.shown);
     }
 
