@@ -84,9 +84,9 @@ public class FinshingLine : MonoBehaviour
 
             winPanel.SetActive(true);
             car_crash = PlayerPrefs.GetInt("Car_crash");
-            crash.text = (car_crash).ToString();
-            seconds = System.Convert.ToSingle(PlayerPrefs.GetInt("Seconds"));
-            minutes = System.Convert.ToSingle(PlayerPrefs.GetInt("Minutes"));
+            crash.text = car_crash.ToString();
+            seconds = PlayerPrefs.GetInt("Seconds");
+            minutes = PlayerPrefs.GetInt("Minutes");
 
             // Runs over a minute are converted to total seconds, for example 1:20 becomes 80.
             if (minutes > 0)
@@ -143,7 +143,7 @@ public class FinshingLine : MonoBehaviour
             timer.text = seconds.ToString();
             // The bar reads full at 100 seconds. Fill values are clamped to 0 to 1, so longer runs
             // just show a full bar.
-            timer_yellowbar.GetComponent<Image>().fillAmount = seconds / 100;
+            timer_yellowbar.fillAmount = seconds / 100;
 
             crash_yellowbar.fillAmount = PlayerPrefs.GetInt("Car_crash") / 100f;
             // Resetting the count here makes the next run start from zero crashes.
@@ -152,7 +152,7 @@ public class FinshingLine : MonoBehaviour
             reward.text = reward_division.ToString();
             // The total is worked out before reward_division is scaled down, so saved earnings get
             // the full reward.
-            float total = reward_division + System.Convert.ToSingle(PlayerPrefs.GetInt("Earnings"));
+            float total = reward_division + PlayerPrefs.GetInt("Earnings");
            
 
             // From here on reward_division is only the bar's fill value: 1120 becomes 1.12, then
@@ -167,13 +167,12 @@ public class FinshingLine : MonoBehaviour
             }
 
 
-            reward_yellowbar.GetComponent<Image>().fillAmount = System.Convert.ToSingle((reward_division / 100));
+            reward_yellowbar.fillAmount = reward_division / 100;
             
             Debug.Log("Earnings was: " + PlayerPrefs.GetInt("Earnings"));
-            int total2;
-            total2 = System.Convert.ToInt32(total);
-            PlayerPrefs.SetInt("Earnings", total2);
-            Debug.Log("Earnings Becomes: " + total2);
+            int earnings = System.Convert.ToInt32(total);
+            PlayerPrefs.SetInt("Earnings", earnings);
+            Debug.Log("Earnings Becomes: " + earnings);
             Debug.Log("PlayerPrefs.GetInt (\"Level2\") " + PlayerPrefs.GetInt("Level2"));
 
         }
