@@ -1,5 +1,6 @@
-// One short test a job, through the scripts as the game joins them: scenes are built by the
-// example's Scenes, messages sent with SendMessage and buttons called as the buttons call them.
+// One short test for each part of the game, through the scripts as the game joins them: scenes are
+// built by the example's Scenes, messages sent with SendMessage and buttons called as the buttons
+// call them.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
